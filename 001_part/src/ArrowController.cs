@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+ public  class ArrowController : MonoBehaviour{
+
+
+	public  Transform Target;
+	public Transform SelectedVehicle;
+	public GamePlayController GamePlay;
+
+	public virtual void Start () {
+
+	
+
+	}
+
+	public virtual void Update () {
+		if (Target != null) {
+
+		
+			Vector3 relativePos = Target.position;
+			// Using its own height turns the arrow only around the vertical axis, so it never
+			// tilts toward the target.
+			transform.LookAt (new Vector3 (relativePos.x, transform.position.y, relativePos.z));
+		}
+	}
+
+
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+ public  class HelpManager : MonoBehaviour {
+
+	/// <summary>
+	/// Start and Update are empty, so this component has no effect.
+	/// </summary>
+	public virtual void Start () {
+
+	}
+
+	public virtual void Update () {
+
+	}
+
+
+	public virtual void Main () {
+	}
+}
