@@ -3,8 +3,10 @@ using UnityEngine;
 [System.Serializable]
  public  class HelpManager : MonoBehaviour {
 
+	public GameObject[] Helps;
+
 	/// <summary>
-	/// Start and Update are empty, so this component has no effect.
+	/// Start and Update are empty: the help shows only when HelpController is called.
 	/// </summary>
 	public virtual void Start () {
 
@@ -12,6 +14,14 @@ using UnityEngine;
 
 	public virtual void Update () {
 
+	}
+
+	/// <summary>
+	/// Shows the help of the given task and hides the others.
+	/// </summary>
+	public virtual void HelpController (int taskNo) {
+		for (int i = 0; i < Helps.Length; i++)
+			Helps [i].SetActive (i == taskNo);
 	}
 
 

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 [Serializable]
 public class PipeController : MonoBehaviour
 {
-    public CropCutter cropCutterController;
+    public HarvesterController cropCutterController;
 
     public GameObject Particlup;
     public float totalWheat;

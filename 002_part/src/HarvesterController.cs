@@ -33,6 +33,7 @@ public class HarvesterController : MonoBehaviour
     public CoinsController	coins;			//We will control the earning coins by using this script
     public GameTaskController gpController;	//We will use this reference to control different game tasks
     public ObjectiveTextController objController;
+    public GamePlayController gController;	//PipeController reaches the scene's objects through it
 
     public int			coinsEarn;
     

@@ -79,8 +79,8 @@ public class CoinsController : MonoBehaviour
         // 1230, then 1231 to 1234.
         if(diffferenceCoins > 1000)
         {
-            // SoundOn 0 means sound is on, so one tick plays per step.
-            if (PlayerPrefs.GetInt("SoundOn") == 0)
+            // GameSounds 0 means sound is on, so one tick plays per step.
+            if (PlayerPrefs.GetInt("GameSounds") == 0)
             {
                 coinsCounter.Play();
             }
@@ -88,7 +88,7 @@ public class CoinsController : MonoBehaviour
         }
         if ((diffferenceCoins >100) && (diffferenceCoins <= 1000))
         {
-            if (PlayerPrefs.GetInt("SoundOn") == 0)
+            if (PlayerPrefs.GetInt("GameSounds") == 0)
             {
                 coinsCounter.Play();
             }
@@ -97,14 +97,14 @@ public class CoinsController : MonoBehaviour
         if ((diffferenceCoins > 10) && (diffferenceCoins <= 100))
         {
             currentValue += 10;
-            if (PlayerPrefs.GetInt("SoundOn") == 0)
+            if (PlayerPrefs.GetInt("GameSounds") == 0)
             {
                 coinsCounter.Play();
             }
         }
         if (diffferenceCoins <= 10)
         {
-            if (PlayerPrefs.GetInt("SoundOn") == 0)
+            if (PlayerPrefs.GetInt("GameSounds") == 0)
             {
                 coinsCounter.Play();
             }
