@@ -91,7 +91,7 @@ public static class Scenes
             Game.ObjectiveText = objective;
             Game.Levels = new LevelInfo[levels];
             for (int i = 0; i < levels; i++)
-                Game.Levels[i] = new LevelInfo { GreenCrops = Make("GreenCrops " + i), MinCropsToSpray = 3 };
+                Game.Levels[i] = new LevelInfo { GreenCrops = Make("GreenCrops " + i) };
             Game.WheatStorePlace = Hidden("WheatStorePlace");
             Game.Tralli = Add<Rigidbody>("Tralli").gameObject;
             TralliBody = Body("TralliBody", "tralliBody", Game.Tralli);
