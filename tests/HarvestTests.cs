@@ -8,6 +8,7 @@ public class HarvestTests : HostTest
     // Built after the base constructor has emptied the scene.
     public HarvestTests()
     {
+        PlayerPrefs.SetInt("TaskNo", 1);
         play = new Scenes.GamePlay(levels: 2, maxFarmStatus: 3);
         Host.Step(0.02f);
     }
@@ -24,7 +25,8 @@ public class HarvestTests : HostTest
     public void HarvestingFillsTheHarvesterAndHandsOverToTheTrolley()
     {
         play.AttachAndLower();
-        Assert.True(play.Tasks.helpController.Helps[0].activeSelf);
+        Assert.True(play.Tasks.helpController.Helps[1].activeSelf);
+        Assert.False(play.Tasks.helpController.Helps[0].activeSelf);
         Assert.Equal(play.Harvester.Attacher.transform, play.Harvester.HCutter.transform.parent);
 
         Collider[] crops = HarvestAll();
@@ -32,8 +34,8 @@ public class HarvestTests : HostTest
         Assert.Equal(-2.5f, crops[0].transform.localPosition.y);
         Assert.Equal(1f, play.Harvester.statusBar.transform.localScale.x);
         Assert.StartsWith("The Combine Harvester is full", play.Objective.ObjectiveText.text);
-        Assert.False(play.Tasks.tasks[0].isHarvesting);
-        Assert.True(play.Tasks.tasks[0].isEmptyingHarvester);
+        Assert.False(play.Tasks.tasks[1].isHarvesting);
+        Assert.True(play.Tasks.tasks[1].isEmptyingHarvester);
         Assert.True(play.Tasks.ArrowHelp.TralliArrow.activeSelf);
         Assert.True(play.Tasks.mapHandler.Tralli.gameObject.activeSelf);
         Assert.False(play.Tasks.mapHandler.MyField.gameObject.activeSelf);
@@ -235,7 +237,7 @@ public class HarvestTests : HostTest
         Host.Step(5f);
         Assert.True(play.Game.GameComplete.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("lockFrom"));
-        Assert.Equal(1, PlayerPrefs.GetInt("TaskNo"));
+        Assert.Equal(2, PlayerPrefs.GetInt("TaskNo"));
     }
 
     [Fact]

@@ -137,5 +137,8 @@ public class MachineTests : HostTest
 
         tractor.SendMessage("OnTriggerExit", field);
         Assert.All(jaws, jaw => Assert.False(jaw.Active));
+        hull.HullUpDownClick();
+        tractor.SendMessage("OnTriggerStay", field);
+        Assert.All(jaws, jaw => Assert.False(jaw.Active));
     }
 }

@@ -18,6 +18,7 @@ public class MenuTests : HostTest
 
         PlayerPrefs.SetInt("TaskNo", 3);
         menu.PlayClick();
+        Assert.True(menu.GameSounds.ButtonAudioSource.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("TaskNo"));
         Assert.Equal("GamePlay", Application.loadedLevelName);
     }
