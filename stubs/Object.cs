@@ -13,6 +13,8 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
         /// <summary>A Component is removed from its object; a GameObject leaves the scene.</summary>
         public static void Destroy(Object o)
         {
