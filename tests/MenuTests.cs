@@ -3,11 +3,16 @@ using Xunit;
 
 public class MenuTests : HostTest
 {
+    static MainMenuUI StartedMenu()
+    {
+        MainMenuUI menu = StartedMenu();
+        return menu;
+    }
+
     [Fact]
     public void MainMenuFirstStartTakesTheNameAndPlaysANewGame()
     {
-        MainMenuUI menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        MainMenuUI menu = StartedMenu();
         Assert.True(menu.EnterNameFullScreen.activeSelf);
         Assert.False(menu.ContinueBtn.activeSelf);
 
@@ -26,15 +31,13 @@ public class MenuTests : HostTest
     [Fact]
     public void TheNamePromptComesOnlyWhenNoNameIsSaved()
     {
-        MainMenuUI menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        MainMenuUI menu = StartedMenu();
         menu.Cross();
         Assert.Equal("Player", PlayerPrefs.GetString("UserName"));
 
         // The placeholder still counts as unnamed: the field stays, the full-screen prompt does not.
         Host.Clear();
-        menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        menu = StartedMenu();
         Assert.False(menu.EnterNameFullScreen.activeSelf);
         Assert.True(menu.NameField.activeSelf);
         menu.InputText.text = "Omar";
@@ -43,8 +46,7 @@ public class MenuTests : HostTest
         Assert.False(menu.NameField.activeSelf);
 
         Host.Clear();
-        menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        menu = StartedMenu();
         Assert.True(menu.HelloNameText.enabled);
         Assert.Equal("Hello  Omar", menu.HelloNameText.text);
         Assert.False(menu.NameField.activeSelf);
@@ -53,8 +55,7 @@ public class MenuTests : HostTest
     [Fact]
     public void SoundToggleStoresZeroForOnAndOneForOff()
     {
-        MainMenuUI menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        MainMenuUI menu = StartedMenu();
         menu.SettingClick();
         Assert.True(menu.Setting.activeSelf);
 
@@ -80,8 +81,7 @@ public class MenuTests : HostTest
     {
         PlayerPrefs.SetInt("TaskNo", 2);
         PlayerPrefs.SetInt("GameSounds", 1);
-        MainMenuUI menu = Scenes.MainMenu();
-        Host.Step(0.02f);
+        MainMenuUI menu = StartedMenu();
         Assert.True(menu.ContinueBtn.activeSelf);
         Assert.Equal(0, AudioListener.volume);
         Assert.True(menu.SOff.activeSelf);
