@@ -5,7 +5,8 @@ public class MenuTests : HostTest
 {
     static MainMenuUI StartedMenu()
     {
-        MainMenuUI menu = StartedMenu();
+        MainMenuUI menu = Scenes.MainMenu();
+        Host.Step(0.02f);
         return menu;
     }
 
