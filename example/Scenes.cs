@@ -117,7 +117,9 @@ public static class Scenes
             Coins.coinsCounter.clip = new AudioClip();
 
             Tasks = Add<GameTaskController>("GameTaskController");
-            Tasks.tasks = new[] { new GameTask { isHarvesting = true }, new GameTask { isHarvesting = true } };
+            Tasks.tasks = new GameTask[levels];
+            for (int i = 0; i < levels; i++)
+                Tasks.tasks[i] = new GameTask { isHarvesting = true };
             ArrowHelpController arrows = Tasks.ArrowHelp = Add<ArrowHelpController>("ArrowHelp");
             arrows.HarvesterArrow = Make("HarvesterArrow", arrows.gameObject);
             arrows.HCutterArrow = Make("HCutterArrow", arrows.gameObject);

@@ -237,7 +237,7 @@ public class HarvestTests : HostTest
         Host.Step(5f);
         Assert.True(play.Game.GameComplete.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("lockFrom"));
-        Assert.Equal(2, PlayerPrefs.GetInt("TaskNo"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TaskNo"));
     }
 
     [Fact]
@@ -254,17 +254,24 @@ public class HarvestTests : HostTest
     }
 
     [Fact]
-    public void GameCompleteOnlyRaisesLockFromAndCountsTheTask()
+    public void GameCompleteOnlyRaisesLockFromAndTheTaskToTheNextLevel()
     {
+        PlayerPrefs.SetInt("TaskNo", 0);
+        play.Game.ShowGameComplete();
+        Assert.Equal(1, PlayerPrefs.GetInt("lockFrom"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TaskNo"));
+
+        // A replay of level 0 leaves both; the last level has no next task.
+        play.Game.ShowGameComplete();
+        Assert.Equal(1, PlayerPrefs.GetInt("lockFrom"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TaskNo"));
         PlayerPrefs.SetInt("LevelNo", 1);
+        play.Game.ShowGameComplete();
+        Assert.Equal(2, PlayerPrefs.GetInt("lockFrom"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TaskNo"));
+
         PlayerPrefs.SetInt("lockFrom", 4);
-        PlayerPrefs.SetInt("TaskNo", 2);
         play.Game.ShowGameComplete();
         Assert.Equal(4, PlayerPrefs.GetInt("lockFrom"));
-        Assert.Equal(3, PlayerPrefs.GetInt("TaskNo"));
-
-        PlayerPrefs.SetInt("LevelNo", 4);
-        play.Game.ShowGameComplete();
-        Assert.Equal(5, PlayerPrefs.GetInt("lockFrom"));
     }
 }

@@ -44,10 +44,12 @@ public class GamePlayController : MonoBehaviour {
 		GameComplete.SetActive (true);
 
 		// The selection screen unlocks every level up to lockFrom, and a TaskNo above 0 lets the
-		// main menu offer Continue.
+		// main menu offer Continue. Both rise to the next level; replaying a finished level leaves
+		// them as they are, and TaskNo stays within the scene's tasks, one per level.
 		int levelNo = PlayerPrefs.GetInt ("LevelNo");
 		if (PlayerPrefs.GetInt ("lockFrom") < levelNo + 1)
 			PlayerPrefs.SetInt ("lockFrom", levelNo + 1);
-		PlayerPrefs.SetInt ("TaskNo", PlayerPrefs.GetInt ("TaskNo") + 1);
+		if (PlayerPrefs.GetInt ("TaskNo") < levelNo + 1 && levelNo + 1 < Levels.Length)
+			PlayerPrefs.SetInt ("TaskNo", levelNo + 1);
 	}
 }
