@@ -16,7 +16,7 @@ public class GameTaskController : MonoBehaviour
 
 	void Start()
 	{
-		// The main menu's Play stores 0 and each completed level adds one, so Continue resumes here.
+		// The main menu's Play stores 0 and a completed level raises it to the next level, so Continue resumes here.
 		TaskNo = PlayerPrefs.GetInt ("TaskNo");
 	}
 }
