@@ -16,7 +16,8 @@ Say(menu.HelloNameText.text);
 menu.PlayClick();
 Say("Loaded " + Application.loadedLevelName + ", TaskNo " + PlayerPrefs.GetInt("TaskNo"));
 
-// GamePlay: harvest with the cutter, fill the trolley from the pipe, unload it at the store house.
+// GamePlay: harvest with the cutter, fill the trolley from the pipe, unload it at the store house,
+// where the resting trolley is reported on every physics step.
 Host.Clear();
 Scenes.GamePlay play = new Scenes.GamePlay(levels: 3, maxFarmStatus: 5);
 Host.Step(0.02f);
@@ -43,14 +44,14 @@ Say("Trolley holds " + play.Pipe.CurrentWheat + ", store house shown " + play.Ga
 Say(play.Objective.ObjectiveText.text);
 play.Pipe.gameObject.SendMessage("OnTriggerExit", play.TralliBody);
 play.Store.gameObject.SendMessage("OnTriggerEnter", play.TralliBody);
-Host.Step(2.5f);
+Scenes.Rest(play.Store, play.TralliBody, 2.5f);
 Say("Parking bar " + play.Store.stopImageObj.transform.localScale.x.ToString("0.00"));
-Host.Step(3f);
+Scenes.Rest(play.Store, play.TralliBody, 3f);
 Say("Parked at " + play.Game.Tralli.transform.position + ", Unload shown " + play.Store.UnloadButton.activeSelf);
 play.Store.UnloadWheat();
-Host.Step(7f);
+Scenes.Rest(play.Store, play.TralliBody, 7f);
 Say("Unloading: trolley holds " + play.Store.CurrentWheat);
-Host.Step(7f);
+Scenes.Rest(play.Store, play.TralliBody, 7f);
 Say("Unloaded: trolley holds " + play.Store.CurrentWheat + ", pipe's load " + play.Pipe.CurrentWheat);
 Say(play.Objective.ObjectiveText.text);
 Host.Step(5f);

@@ -29,6 +29,16 @@ public static class Scenes
 
     public static GameObject Rendered(string name, GameObject parent = null) => Add<Renderer>(name, parent).gameObject;
 
+    /// <summary>A body resting in a trigger zone, which the physics engine reports on every step.</summary>
+    public static void Rest(Component zone, Collider body, float seconds)
+    {
+        for (int n = (int)System.Math.Round(seconds / 0.02f); n > 0; n--)
+        {
+            zone.gameObject.SendMessage("OnTriggerStay", body);
+            Host.Step(0.02f);
+        }
+    }
+
     public static SoundController Sounds()
     {
         SoundController sounds = Add<SoundController>("GameSounds");

@@ -10,7 +10,7 @@ public class CropsTests : HostTest
         CropsGrowth growth = Add<CropsGrowth>("Field");
         growth.crops = Make("Crops");
         growth.crops.transform.localScale = new Vector3(1, 0.95f, 1);
-        growth.WheatMat = new Material { color = new Color(0.2f, 0.5f, 0.2f) };
+        growth.WheatMat = new Material { color = new Color(1f, 1f, 1f) };
         Host.Step(0.02f);
         Assert.Equal((Color)new Color32(57, 188, 90, 255), growth.WheatMat.color);
 
@@ -19,7 +19,7 @@ public class CropsTests : HostTest
         Host.Step(15f);
         Assert.False(growth.flagGrowth);
         Host.Step(10f);
-        Assert.Equal(new Color(0.3f, 1f, 1f), growth.WheatMat.color);
+        Assert.Equal(new Color(57 / 255f + 0.1f, 1f, 1f), growth.WheatMat.color);
     }
 
     CropsDamage Damage(float farmStatus)

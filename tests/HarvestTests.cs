@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class HarvestTests : HostTest
 {
@@ -197,6 +198,13 @@ public class HarvestTests : HostTest
     {
         PipeOut();
         play.Pipe.gameObject.SendMessage("OnTriggerEnter", play.TralliBody);
+        Host.Step(0.3f);
+        play.Pipe.gameObject.SendMessage("OnTriggerExit", play.TralliBody);
+        Host.Step(2f);
+        Assert.Equal(0, play.Pipe.CurrentWheat);
+        Assert.False(play.Pipe.Particlup.activeSelf);
+
+        play.Pipe.gameObject.SendMessage("OnTriggerEnter", play.TralliBody);
         Host.Step(0.5f + 0.15f * 10);
         play.Pipe.gameObject.SendMessage("OnTriggerExit", play.TralliBody);
         Host.Step(3f);
@@ -220,7 +228,7 @@ public class HarvestTests : HostTest
     public void StoreHouseTakesTheTrolleyUnloadsItAndCompletesTheLevel()
     {
         ParkAtTheStore(20);
-        Host.Step(5.5f);
+        Rest(play.Store, play.TralliBody, 5.5f);
         Assert.True(play.Store.UnloadButton.activeSelf);
         Assert.Equal(play.Store.TralliPos.position, play.Game.Tralli.transform.position);
         Assert.Equal(play.Store.TTralliPos.position, play.Game.TractorTralli.transform.position);
@@ -229,7 +237,7 @@ public class HarvestTests : HostTest
         Assert.Equal(20, play.Store.CurrentWheat);
 
         play.Store.UnloadWheat();
-        Host.Step(2f + 0.1f * 10);
+        Rest(play.Store, play.TralliBody, 2f + 0.1f * 10);
         Assert.Equal(10, play.Store.CurrentWheat, 0.5);
         Host.Step(1f + 2f);
         Assert.Equal(0, play.Pipe.CurrentWheat);

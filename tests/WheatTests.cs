@@ -9,15 +9,23 @@ public class WheatTests : HostTest
     public WheatTests() => play = new GamePlay(levels: 1, maxFarmStatus: 3);
 
     [Fact]
-    public void SalePointUnloadsTheRestingTrolleyAndCompletesTheLevel()
+    public void SalePointParksTheRestingTrolleyUnloadsItAndCompletesTheLevel()
     {
         WheatSale sale = Add<WheatSale>("SalePoint");
         sale.gController = play.Game;
         sale.pController = play.Pipe;
         sale.parking = Make("parking");
+        sale.stopImageObj = Make("stopImage", sale.parking);
         sale.Shade = Make("Shade");
+        sale.TTralliPos = Make("TTralliPos").transform;
+        sale.TralliPos = Make("TralliPos").transform;
+        sale.TralliPos.position = new Vector3(-8, 0, 3);
         sale.storeCamera = Make("storeCamera");
+        sale.MainCamera = Make("MainCamera");
         sale.UnloadButton = Make("UnloadButton");
+        sale.DisSelectButton = Make("DisSelectButton");
+        sale.DriveControlls = Make("DriveControlls");
+        sale.BlackOut = Hidden("BlackOut");
         sale.TralliBackSide = Add<Animation>("TralliBackSide").gameObject;
         sale.WParticl = Make("WParticl");
         Rendered("Stream", sale.WParticl);
@@ -25,14 +33,22 @@ public class WheatTests : HostTest
         sale.TralliWheatStatusBg = Make("TralliWheatStatusBg");
         sale.TralliWheatStatus = Make("TralliWheatStatus");
         sale.TralliWheat = Rendered("TralliWheat");
-        sale.CurrentWheat = 10;
+        play.Pipe.CurrentWheat = 10;
         Host.Step(0.02f);
 
-        sale.gameObject.SendMessage("OnTriggerStay", play.TralliBody);
+        Rest(sale, play.TralliBody, 2.5f);
+        Assert.Equal(0.5f, sale.stopImageObj.transform.localScale.x, 0.02f);
+        Rest(sale, play.TralliBody, 3f);
+        Assert.Equal(sale.TralliPos.position, play.Game.Tralli.transform.position);
+        Assert.True(sale.UnloadButton.activeSelf);
+        Assert.Equal(10, sale.CurrentWheat);
+
+        sale.UnloadWheat();
         Assert.True(sale.TralliBackSide.GetComponent<Animation>().IsPlaying("TralliAnimUp"));
-        Host.Step(2f + 0.1f * 5);
+        Rest(sale, play.TralliBody, 2f + 0.1f * 5);
         Assert.True(sale.WParticl.activeSelf);
-        Host.Step(0.1f * 6 + 2f);
+        Assert.Equal(5, sale.CurrentWheat, 0.5);
+        Rest(sale, play.TralliBody, 0.1f * 6 + 2f);
         Assert.Equal(0, play.Pipe.CurrentWheat);
         Assert.Equal("Congratulations . . . Level Upgraded ", play.Objective.ObjectiveText.text);
         Host.Step(5f);

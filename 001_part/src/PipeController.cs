@@ -80,8 +80,9 @@ public class PipeController : MonoBehaviour
         if (other.gameObject.CompareTag("tralliBody") == istrue)
         {
             Particlup.SetActive(false);
-            // This stops the repeating LoadTralli but keeps CurrentWheat, so re-entering resumes
-            // from the same amount.
+            // This stops the pending start and the repeating LoadTralli but keeps CurrentWheat, so
+            // re-entering resumes from the same amount.
+            CancelInvoke("particlupShow");
             CancelInvoke("LoadTralli");
             TralliWheatStatusBg.SetActive(false);
         }

@@ -217,9 +217,8 @@ public class SprayMachineController : MonoBehaviour
     }
     public virtual void SprayCropStatus()
     {
-        // The count is read before its increment, so the first crop shows 0. With MinCropsToSpray
-        // at 10, completion comes on the 11th crop.
-        CurrentFarmStatus = cropSprayCount;
+        // The status counts this crop too, so with MinCropsToSpray at 10 the 10th crop completes.
+        CurrentFarmStatus = cropSprayCount + 1;
         MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToSpray;
         FarmStatus();
         Debug.Log("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus);

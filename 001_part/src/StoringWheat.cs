@@ -84,7 +84,9 @@ public class StoringWheat : MonoBehaviour
     {
 
         Debug.Log("name " + other.name);
-        if (other.CompareTag("tralliBody"))
+        // Only a trailer that is neither counting down nor taken in yet starts the countdown, so it
+        // is not restarted on every physics step.
+        if (other.CompareTag("tralliBody") && !isVehicleStop && !storeCamera.activeSelf)
         {
             parkingScale = 0;
             isVehicleStop = true;
@@ -149,6 +151,9 @@ public class StoringWheat : MonoBehaviour
 
     public virtual void UnloadWheat()
     {
+        // Unloading starts once, from the Unload button that the parked trailer is offered.
+        if (!UnloadButton.activeSelf)
+            return;
         UnloadButton.SetActive(false);
         // The tipping animation plays first, and the grain stream starts 2 s later.
         TralliBackSide.GetComponent<Animation>().Play("TralliAnimUp");

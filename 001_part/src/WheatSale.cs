@@ -51,15 +51,17 @@ using UnityEngine;
 	}
 
 	/// <summary>
-	/// This runs on every physics step while a tralliBody-tagged collider stays inside.
+	/// This runs on every physics step while a tralliBody-tagged collider stays inside. Only a
+	/// trailer that is neither counting down nor taken in yet starts the parking countdown.
 	/// </summary>
 	public virtual void OnTriggerStay (Collider other) {
 		Debug.Log ("name "+other.name);
-		if (other.CompareTag ("tralliBody")) {		
+		if (other.CompareTag ("tralliBody") && !isVehicleStop && !storeCamera.activeSelf) {		
 			parkingScale = 0;
 			isVehicleStop = true;
 
 			this.UnloadWheat ();
+			InvokeRepeating ("WaitForStop", 0.05f, 0.05f);
 
 		}
 	}
@@ -124,6 +126,9 @@ using UnityEngine;
 
 	public virtual void UnloadWheat () {
 		
+		// Unloading starts once, from the Unload button that the parked trailer is offered.
+		if (!UnloadButton.activeSelf)
+			return;
 		UnloadButton.SetActive (false);
 		TralliBackSide.GetComponent<Animation> ().Play ("TralliAnimUp");
 		// The grain particles start 2 s after the tip-up animation begins.

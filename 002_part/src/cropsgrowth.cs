@@ -15,10 +15,10 @@ public class CropsGrowth : MonoBehaviour
 	void Start ()
 	{
 		y = crops.transform.localScale.y;	
+		// The growing colour is set first, so ripening starts from its red.
+		WheatMat.color =new Color32(57, 188, 90,255);
 		rColor = WheatMat.color.r;
 		StartCoroutine ("CropsGrowthGradually");
-		// rColor was read before this line, so ripening starts from the material's previous red.
-		WheatMat.color =new Color32(57, 188, 90,255);
 	}
 	// Update is called once per frame
 	void Update ()
