@@ -61,11 +61,10 @@ public class PipeController : MonoBehaviour
     }
     public virtual void OnTriggerEnter(Collider other)
     {
-        bool istrue = true;
         Debug.Log("On trigger enter: ");
         // Loading starts only while the trailer holds under 100 units and the cutter's pipe is
         // out. Particles and loading begin 0.5 s later.
-        if (other.gameObject.CompareTag("tralliBody") == istrue && CurrentWheat < 100 && cropCutterController.isPipeOut)
+        if (other.gameObject.CompareTag("tralliBody") && CurrentWheat < 100 && cropCutterController.isPipeOut)
         {
             Debug.Log("Inside On trigger enter: ");
             Invoke("particlupShow", 0.5f);
@@ -76,8 +75,7 @@ public class PipeController : MonoBehaviour
     }
     public virtual void OnTriggerExit(Collider other)
     {
-        bool istrue = true;
-        if (other.gameObject.CompareTag("tralliBody") == istrue)
+        if (other.gameObject.CompareTag("tralliBody"))
         {
             Particlup.SetActive(false);
             // This stops the pending start and the repeating LoadTralli but keeps CurrentWheat, so

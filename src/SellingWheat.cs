@@ -74,7 +74,6 @@ public class SellingWheat : MonoBehaviour
     public virtual void WaitForStop()
     {
 
-        bool istrue = true;
         parkingScale = parkingScale + 0.01f;
         if (parkingScale >= 1f)
         {
@@ -85,7 +84,7 @@ public class SellingWheat : MonoBehaviour
 
             // Animal or egg sales take precedence over wheat, and in that case only the van is
             // placed.
-            if (gController.isAnimalsSell == istrue || gController.isEggsSell == istrue)
+            if (gController.isAnimalsSell || gController.isEggsSell)
             {
                 // Kinematic with no gravity, so physics cannot move the vehicles off their snapped
                 // positions.
@@ -95,7 +94,7 @@ public class SellingWheat : MonoBehaviour
                 gController.Van.transform.position = VanPos.transform.position;
                 gController.Van.transform.rotation = VanPos.transform.rotation;
             }
-            else if (gController.isWheatSell == istrue)
+            else if (gController.isWheatSell)
             {
                 gController.Tralli.GetComponent<Rigidbody>().isKinematic = true;
                 gController.Tralli.GetComponent<Rigidbody>().useGravity = false;

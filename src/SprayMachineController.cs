@@ -52,7 +52,6 @@ public class SprayMachineController : MonoBehaviour
     }
     public virtual void Start()
     {
-        bool istrue = true;
         isSprayAttach = false;
         isSprayShowerOn = false;
         sprayBtn.SetActive(false);
@@ -66,7 +65,7 @@ public class SprayMachineController : MonoBehaviour
         // Green crops appear only on spray levels.
         gController.SelectedLevelInfo.GreenCrops.SetActive(false);
 
-        if (gController.SelectedLevelInfo.doesSpray == istrue)
+        if (gController.SelectedLevelInfo.doesSpray)
         {
            
             // On spray levels the status bar starts red and empty.
@@ -91,22 +90,21 @@ public class SprayMachineController : MonoBehaviour
     }
     public virtual void OnTriggerStay(Collider other)
     {
-        bool istrue = true;
         Debug.Log("OnTriggerStay");
         // While the unattached machine touches the attacher, the attach button shows with the
         // closed icon.
-        if (isSprayAttach == false && other.gameObject.CompareTag("TAttacher") == istrue)
+        if (isSprayAttach == false && other.gameObject.CompareTag("TAttacher"))
         {
             sprayBtn.SetActive(true);
             close.SetActive(true);
             open.SetActive(false);
-            if(gController.SelectedLevelInfo.doesSpray == istrue)
+            if(gController.SelectedLevelInfo.doesSpray)
             statusControll.SetActive(true);
         }
 
         // Destroy(other) removes only the crop's collider, so each crop counts once and stays
         // visible with its new material.
-        if (other.gameObject.CompareTag("SprayCrop") == istrue && isSprayShowerOn == true)
+        if (other.gameObject.CompareTag("SprayCrop") && isSprayShowerOn == true)
         {
             SprayCrops(other.gameObject);
             Destroy(other);
@@ -130,14 +128,13 @@ public class SprayMachineController : MonoBehaviour
     }
     public virtual void OnTriggerExit(Collider other)
     {
-        bool istrue = true;
-        if (isSprayAttach == false && other.gameObject.CompareTag("TAttacher") == istrue)
+        if (isSprayAttach == false && other.gameObject.CompareTag("TAttacher"))
         {
             sprayBtn.SetActive(false);
             close.SetActive(false);
             open.SetActive(false);
 
-            if (gController.SelectedLevelInfo.doesSpray == istrue)
+            if (gController.SelectedLevelInfo.doesSpray)
             statusControll.SetActive(false);
         }
 

@@ -23,8 +23,7 @@ using UnityEngine;
 	/// </summary>
 	public virtual void OnTriggerEnter (Collider other) {
 
-		bool t = true;
-		if (other.gameObject.CompareTag ("TAttacher")==t)
+		if (other.gameObject.CompareTag ("TAttacher"))
 		{
 			TralliRCC.SetActive (true);
 			TralliMachine.transform.parent = TralliRCC.transform;
