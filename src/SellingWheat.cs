@@ -15,7 +15,7 @@ public class SellingWheat : MonoBehaviour
     public GameObject Shade;
 
     public GamePlayController gController;
-    public Boolean isVehicleStop;
+    public bool isVehicleStop;
     public float parkingScale;
 
     public Transform TTralliPos;
@@ -35,7 +35,7 @@ public class SellingWheat : MonoBehaviour
     public GameObject tractorTralliMan;
 
 
-    public Boolean isWheatSell;
+    public bool isWheatSell;
 
     public virtual void Start()
     {

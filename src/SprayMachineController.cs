@@ -9,9 +9,9 @@ using UnityEngine.UI;
 [Serializable]
 public class SprayMachineController : MonoBehaviour
 {
-    Boolean isSprayAttach;
+    bool isSprayAttach;
 
-    Boolean isSprayShowerOn;
+    bool isSprayShowerOn;
 
     public GameObject SprayMachine;
 

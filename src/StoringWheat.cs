@@ -24,7 +24,7 @@ public class StoringWheat : MonoBehaviour
 
 
 
-    public Boolean isVehicleStop;
+    public bool isVehicleStop;
     public float parkingScale;
 
     public GameObject storeCamera;
