@@ -11,7 +11,7 @@ using UnityEngine;
 		// HullMachineController must be on the same GameObject, because the trigger handlers use
 		// HMC without a null check.
 		HMC = gameObject.GetComponent (typeof (HullMachineController)) as HullMachineController;
-		if ((bool)this.statusHelpArrow)
+		if (this.statusHelpArrow)
 			this.statusHelpArrow.SetActive (false);
 		this.isarrowshow = false;
 	}
@@ -46,8 +46,7 @@ using UnityEngine;
 		// options, each one needs a NewTrail receiver or Unity logs an error.
 		GameObject[] vehiclesFX = GameObject.FindGameObjectsWithTag ("TractorJaw");
 		for (int i= 0; i < vehiclesFX.Length; i++) {
-			GameObject value = (GameObject)vehiclesFX [i];
-			value.SendMessage ("NewTrail");
+			vehiclesFX [i].SendMessage ("NewTrail");
 		}
 		
 	}
@@ -55,8 +54,7 @@ using UnityEngine;
 	public virtual void EndMarks () {
 		GameObject[] vehiclesFX = GameObject.FindGameObjectsWithTag ("TractorJaw");
 		for (int i= 0; i < vehiclesFX.Length; i++) {
-			GameObject value = (GameObject)vehiclesFX [i];
-			value.SendMessage ("EndTrail");
+			vehiclesFX [i].SendMessage ("EndTrail");
 		}
 	}
 	

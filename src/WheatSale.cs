@@ -37,7 +37,7 @@ using UnityEngine;
 
 	public virtual void Start () {
 		parking.SetActive (false);
-		if ((bool) stopImageObj)
+		if (stopImageObj)
 			stopImageObj.transform.localScale = new Vector3 (parkingScale, 1, 1);
 
 		storeCamera.SetActive (false);
@@ -159,7 +159,7 @@ using UnityEngine;
 		if (CurrentWheat <= totalWheat) {
 			float fillAmount = (CurrentWheat / totalWheat);
 
-			if ((bool) TralliWheatStatus) {
+			if (TralliWheatStatus) {
 				TralliWheatStatus.transform.localScale = new Vector3 (fillAmount, 1, 1);
 				float wheatPer = (fillAmount);
 				float wPer = 1;
