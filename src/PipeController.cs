@@ -119,23 +119,22 @@ public class PipeController : MonoBehaviour
         {
             TralliWheatStatus.transform.localScale = new Vector3(per, 1f, 1f);
 
-            float value = per;
             TralliWheat.SetActive(true);
             OriginalTralliWheat.SetActive(true);
             float transluency = 1f;
             // The grain fades in over the first fifth of the load. At 0.1 full, alpha is 0.5. From
             // 0.2 up it is opaque.
-            if (value < 0.2f)
+            if (per < 0.2f)
             {
-                transluency = value * 5;
+                transluency = per * 5;
 
             }
             TralliWheat.GetComponent<Renderer>().material.color = new Color(TralliWheat.GetComponent<Renderer>().material.color.r, TralliWheat.GetComponent<Renderer>().material.color.g, TralliWheat.GetComponent<Renderer>().material.color.b, transluency);
-            TralliWheat.transform.localScale = new Vector3(1f, value, 0.7292127f);
+            TralliWheat.transform.localScale = new Vector3(1f, per, 0.7292127f);
 
             OriginalTralliWheat.GetComponent<Renderer>().material.color = new Color(OriginalTralliWheat.GetComponent<Renderer>().material.color.r, OriginalTralliWheat.GetComponent<Renderer>().material.color.g, OriginalTralliWheat.GetComponent<Renderer>().material.color.b, transluency);
-            OriginalTralliWheat.transform.localScale = new Vector3(1f, value, 0.7292127f);
-            Debug.Log("Percentage " + per + " Transparency " + transluency + " value " + value);
+            OriginalTralliWheat.transform.localScale = new Vector3(1f, per, 0.7292127f);
+            Debug.Log("Percentage " + per + " Transparency " + transluency + " value " + per);
         }
 
         if (CurrentWheat >= totalWheat)

@@ -186,21 +186,17 @@ public class StoringWheat : MonoBehaviour
         {
             TralliWheatStatus.transform.localScale = new Vector3(per, 1f, 1f);
 
-            float value = per;
             float transluency = 1f;
-            // Same fade as loading: below 0.2, alpha is value × 5, so 0.1 gives 0.5.
-            if (value < 0.2f)
+            // Same fade as loading: below 0.2, alpha is per × 5, so 0.1 gives 0.5.
+            if (per < 0.2f)
             {
-                transluency = value * 5;
+                transluency = per * 5;
 
             }
             TralliWheat.GetComponent<Renderer>().material.color = new Color(TralliWheat.GetComponent<Renderer>().material.color.r, TralliWheat.GetComponent<Renderer>().material.color.g, TralliWheat.GetComponent<Renderer>().material.color.b, transluency);
-            TralliWheat.transform.localScale = new Vector3(1f, value, 0.7292127f);
-            GameObject wObj = null;
-            GameObject tPrefab = null;
-
-            wObj = WParticl.transform.GetChild(0).gameObject;
-            tPrefab = WParticl.transform.GetChild(1).gameObject;
+            TralliWheat.transform.localScale = new Vector3(1f, per, 0.7292127f);
+            GameObject wObj = WParticl.transform.GetChild(0).gameObject;
+            GameObject tPrefab = WParticl.transform.GetChild(1).gameObject;
 
             // Both particle children follow that alpha through _TintColor. Their orange RGB stays
             // fixed.

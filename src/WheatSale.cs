@@ -157,28 +157,24 @@ using UnityEngine;
 		// A load above totalWheat skips the display update until it has drained down to
 		// totalWheat.
 		if (CurrentWheat <= totalWheat) {
-			float fillAmount = (CurrentWheat / totalWheat);
+			float fillAmount = CurrentWheat / totalWheat;
 
 			if (TralliWheatStatus) {
 				TralliWheatStatus.transform.localScale = new Vector3 (fillAmount, 1, 1);
-				float wheatPer = (fillAmount);
 				float wPer = 1;
 
 				// Below 20% fill the alpha fades linearly: 10% fill gives an alpha of 0.5, and 0%
 				// gives 0.
-				if (wheatPer < 0.2f) {
-					wPer = (wheatPer) * 5;
+				if (fillAmount < 0.2f) {
+					wPer = fillAmount * 5;
 				}
 					
 				TralliWheat.GetComponent<Renderer>().material.color = new Color (TralliWheat.GetComponent<Renderer>().material.color.r, TralliWheat.GetComponent<Renderer>().material.color.g, TralliWheat.GetComponent<Renderer>().material.color.b, wPer);
-				TralliWheat.transform.localScale = new Vector3 (1, wheatPer, 0.7292127f);
-
-				GameObject m1 = null;
-				GameObject m2 = null;
+				TralliWheat.transform.localScale = new Vector3 (1, fillAmount, 0.7292127f);
 
 				// WParticl needs at least two children.
-				m1 = WParticl.transform.GetChild (0).gameObject;
-				m2 = WParticl.transform.GetChild (1).gameObject;
+				GameObject m1 = WParticl.transform.GetChild (0).gameObject;
+				GameObject m2 = WParticl.transform.GetChild (1).gameObject;
 
 				m1.GetComponent<Renderer>().material.SetColor ("_TintColor", new Color (255 / 255f, 112 / 255f, 0, wPer));
 				m2.GetComponent<Renderer>().material.SetColor ("_TintColor", new Color (255 / 255f, 112 / 255f, 0, wPer));
