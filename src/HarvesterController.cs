@@ -88,12 +88,11 @@ public class HarvesterController : MonoBehaviour
     private void RawMetrials(GameObject WCrop)
     {
         Debug.Log("Crops cutting collection at Raw Materials");
-        var gameObject = WCrop.transform.gameObject;
         Debug.Log("WCrops cutting collection at Raw Materials" + WCrop.ToString());
-        Debug.Log("Wcrop transform is: " + gameObject);
+        Debug.Log("Wcrop transform is: " + WCrop);
         // Dropping the crop 2.5 units in local space moves it down, presumably into the hull
         // trigger, which hides objects tagged "Crop".
-        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y - 2.5f, gameObject.transform.localPosition.z);
+        WCrop.transform.localPosition = new Vector3(WCrop.transform.localPosition.x, WCrop.transform.localPosition.y - 2.5f, WCrop.transform.localPosition.z);
        
     }
 
