@@ -18,10 +18,10 @@ using UnityEngine;
 		if (Target != null) {
 
 		
-			Vector3 relativePos = Target.position;
+			Vector3 targetPos = Target.position;
 			// Using its own height turns the arrow only around the vertical axis, so it never
 			// tilts toward the target.
-			transform.LookAt (new Vector3 (relativePos.x, transform.position.y, relativePos.z));
+			transform.LookAt (new Vector3 (targetPos.x, transform.position.y, targetPos.z));
 		}
 	}
 
